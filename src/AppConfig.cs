@@ -59,7 +59,7 @@ namespace EmailNotify
 				ADPage = AppEncrypt.Base64.Decrypt("");
 			}
 			
-			RootUrl = AppEncrypt.Base64.Decrypt(RootUrl);
+			RootUrl = AppEncrypt.Base64.DecryptOrEmpty(RootUrl);
 			CheckUpdatePage = AppEncrypt.Base64.Decrypt("");
 			
 			Website = RootUrl + Website;
@@ -71,7 +71,7 @@ namespace EmailNotify
 			ProductVersion = System.Windows.Forms.Application.ProductVersion;
 			SoftSymbol = "EML";
 			EnableUpdate = false;
-			MaxDay = Convert.ToInt32(AppEncrypt.Base64.Decrypt(""));
+			int.TryParse(AppEncrypt.Base64.Decrypt(""), out MaxDay);
             PromptOuttimeDay = 1000;
 			FirstTime = AppEncrypt.Base64.Decrypt("");
 			ForbidHardSN = "";

@@ -120,6 +120,22 @@ namespace EmailNotify
                 System.IO.StreamReader sr = new System.IO.StreamReader(cs);
                 return sr.ReadToEnd();
             }
+
+            /// <summary>
+            /// Decrypt a string; "" when the present key cannot decrypt it.
+            /// </summary>
+            /// <param name="Source">String to be decrypted</param>
+            public static string DecryptOrEmpty(string Source)
+            {
+                try
+                {
+                    return Decrypt(Source);
+                }
+                catch
+                {
+                    return "";
+                }
+            }
         }
 
         public class RC2

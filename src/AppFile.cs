@@ -548,7 +548,7 @@ namespace EmailNotify
             else
             {
                 curExeRootPath = Application.ExecutablePath;
-                int strIndex = curExeRootPath.LastIndexOf('\\');
+                int strIndex = curExeRootPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                 curExeRootPath = curExeRootPath.Substring(0, strIndex);
             }
             return curExeRootPath;

@@ -245,9 +245,9 @@ namespace EmailNotify
 
             //英语语言文字资源 开始
             #region new
-            aryInnerLangText[0, 0] = AppEncrypt.Base64.Decrypt("U1RDbGVh");
+            aryInnerLangText[0, 0] = AppEncrypt.Base64.DecryptOrEmpty("U1RDbGVh");
             aryInnerLangText[0, 1] = "Email  Notifier  System";
-            aryInnerLangText[0, 2] = AppEncrypt.Base64.Decrypt("VVRGOA==");
+            aryInnerLangText[0, 2] = AppEncrypt.Base64.DecryptOrEmpty("VVRGOA==");
             aryInnerLangText[0, 3] = "Serial Number";
             aryInnerLangText[0, 4] = aryInnerLangText[0, 3] + " has been copied to clipboard,\nplease send it to us by email after purchase.";
             aryInnerLangText[0, 5] = "Order online";
@@ -262,9 +262,9 @@ namespace EmailNotify
 
             //中文语言文字资源 开始
             #region new
-            aryInnerLangText[1, 0] = AppEncrypt.Base64.Decrypt("U1RDbGVhbmVyIFBybw==");
+            aryInnerLangText[1, 0] = AppEncrypt.Base64.DecryptOrEmpty("U1RDbGVhbmVyIFBybw==");
             aryInnerLangText[1, 1] = "邮件通知系统";
-            aryInnerLangText[1, 2] = AppEncrypt.Base64.Decrypt("1NLV9A==");
+            aryInnerLangText[1, 2] = AppEncrypt.Base64.DecryptOrEmpty("1NLV9A==");
             aryInnerLangText[1, 3] = "机器码";
             aryInnerLangText[1, 4] = aryInnerLangText[1, 3] + "已复制到剪贴板,\n购买后请把该信息通过QQ或Email发送给我们";
             aryInnerLangText[1, 5] = "在线购买";
