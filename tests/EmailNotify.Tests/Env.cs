@@ -88,6 +88,7 @@ namespace EmailNotify.Tests
         public static List<string> Run(Action action, DialogResult answer = DialogResult.OK, Action<Form> onForm = null)
         {
             var texts = new List<string>();
+            Exception failure = null;
             var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -105,7 +106,18 @@ namespace EmailNotify.Tests
                     else if (form.Visible && seen.Add(form) && onForm != null)
                     {
                         Form shown = form;
-                        shown.BeginInvoke(new Action(() => onForm(shown)));
+                        shown.BeginInvoke(new Action(() =>
+                        {
+                            try
+                            {
+                                onForm(shown);
+                            }
+                            catch (Exception ex)
+                            {
+                                failure = failure ?? ex;
+                                shown.Close();
+                            }
+                        }));
                     }
                 }
             };
@@ -119,6 +131,8 @@ namespace EmailNotify.Tests
                 timer.Stop();
                 timer.Dispose();
             }
+            if (failure != null)
+                throw new Exception("in " + onForm.Method.Name, failure);
             return texts;
         }
 
@@ -159,6 +173,9 @@ namespace EmailNotify.Tests
             {
                 FillAccount(form, address, password, interval, playSound, soundFile);
                 Field<Button>(form, "btnOK").PerformClick();
+                // a refused account leaves the dialog open for correction
+                if (form.Visible)
+                    form.Close();
             });
         }
 

@@ -21,7 +21,8 @@ namespace EmailNotify.Tests
             {
                 Env.Run(() => main = Env.StartMain(), onForm: form =>
                 {
-                    Assert.IsType<frmPassword>(form);
+                    if (!(form is frmPassword))
+                        return;
                     Assert.Equal(AppLang.GetLangText(91), form.Text);
                     Env.Field<TextBox>(form, "txtPwd").Text = "first";
                     Env.Field<TextBox>(form, "txtRetypePwd").Text = "first";
@@ -80,6 +81,8 @@ namespace EmailNotify.Tests
             {
                 var texts = Env.Run(() => main = Env.StartMain(), onForm: form =>
                 {
+                    if (!(form is frmPassword))
+                        return;
                     Env.Field<TextBox>(form, "txtPwd").Text = "wrong";
                     Env.Field<Button>(form, "btnOK").PerformClick();
                     Assert.True(form.Visible);

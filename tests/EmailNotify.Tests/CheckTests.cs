@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EmailNotify.Tests
+{
+    public class CheckTests : IDisposable
+    {
+        readonly frmMain main;
+
+        public CheckTests()
+        {
+            Env.Reset();
+            main = Env.StartMain();
+        }
+
+        public void Dispose()
+        {
+            Env.Field<ToolStripButton>(main, "btnToolStop").PerformClick();
+            Env.Close(main);
+        }
+
+        static string Cell(ListViewItem row, int column)
+        {
+            return row.SubItems[column].Text;
+        }
+
+        bool Checked(string address)
+        {
+            return Cell(Env.Row(main, address), 6) == AppLang.GetLangText(73);
+        }
+
+        void Start()
+        {
+            // the expiry check stays in force: this test sets the release date in its own call
+            AppConfig.ReleaseDate = DateTime.Now.ToString("yyyy-M-d");
+            Env.Field<ToolStripButton>(main, "btnToolStart").PerformClick();
+        }
+
+        [Fact]
+        public void NewMailInTwoAccountsPopsUpOneNoticeAndIsLogged()
+        {
+            string wav = Path.Combine(Env.Dir, "ding.wav");
+            File.WriteAllBytes(wav, Convert.FromBase64String("UklGRiwAAABXQVZFZm10IBAAAAABAAEAQB8AAEAfAAABAAgAZGF0YQgAAACAgICAgICAgA=="));
+            Env.Deliver("alice", "bob@example.org", "old");
+            Env.Deliver("bob", "bob@example.org", "old");
+            Env.AddAccount(main, "alice@mail.test", "secret", 1, true, wav);
+            Env.AddAccount(main, "bob@mail.test", "secret", 1);
+
+            Start();
+            Assert.True(Env.Pump(() => Checked("alice@mail.test") && Checked("bob@mail.test")));
+            Assert.Equal(Env.MailCount("alice").ToString(), Cell(Env.Row(main, "alice@mail.test"), 1));
+            Assert.Equal(Env.MailCount("bob").ToString(), Cell(Env.Row(main, "bob@mail.test"), 1));
+            Assert.True(Env.Pump(() => Application.OpenForms.OfType<frmNotifiation>().Any()));
+            Application.OpenForms.OfType<frmNotifiation>().Single().Dispose();
+
+            Env.Deliver("alice", "carol@example.org", "new");
+            Env.Deliver("bob", "carol@example.org", "new");
+            foreach (ListViewItem row in Env.Accounts(main).Items)
+            {
+                Env.Accounts(main).SelectedItems.Clear();
+                row.Selected = true;
+                Env.Field<ToolStripMenuItem>(main, "conMenuCheckNow").PerformClick();
+            }
+            Assert.True(Env.Pump(() => Application.OpenForms.OfType<frmNotifiation>().Any()));
+            frmNotifiation notice = Application.OpenForms.OfType<frmNotifiation>().Single();
+            string alice = string.Format(AppLang.GetLangText(0), "alice@mail.test", "1");
+            string bob = string.Format(AppLang.GetLangText(0), "bob@mail.test", "1");
+            Assert.Equal(alice + Environment.NewLine + bob + Environment.NewLine, Env.Field<Label>(notice, "lblMsg").Text);
+            Assert.Contains(alice, Env.Field<TextBox>(main, "txtLog").Text);
+            Assert.Contains(bob, Env.Read("email.log"));
+
+            main.Visible = false;
+            Env.Click(Env.Field<Label>(notice, "lblMsg"));
+            Assert.True(main.Visible);
+        }
+
+        [Fact]
+        public void AWrongPasswordShowsTheServersErrorInTheStateColumn()
+        {
+            Env.AddAccount(main, "alice@mail.test", "wrong", 1);
+            Start();
+            Assert.True(Env.Pump(() => Cell(Env.Row(main, "alice@mail.test"), 6).StartsWith("(")));
+            Assert.Equal("(-ERR [AUTH] Authentication failed.)", Cell(Env.Row(main, "alice@mail.test"), 6));
+            Assert.True(Env.Pump(() => Application.OpenForms.OfType<frmNotifiation>().Any()));
+            Assert.Contains("alice@mail.test " + AppLang.GetLangText(75), Env.Field<Label>(Application.OpenForms.OfType<frmNotifiation>().Single(), "lblMsg").Text);
+        }
+
+        [Fact]
+        public void AnExpiredCopyStopsAndOpensTheIntroPage()
+        {
+            Env.AddAccount(main, "alice@mail.test", "secret", 1);
+            File.Delete(Env.BrowserLog);
+            var texts = Env.Run(() =>
+            {
+                Env.Field<ToolStripButton>(main, "btnToolStart").PerformClick();
+                Env.Pump(() => File.Exists(Env.BrowserLog));
+            });
+            Assert.Equal(new[] { AppLang.GetInnerLangText(11) }, texts);
+            Assert.Equal(AppConfig.IntroPage, File.ReadAllText(Env.BrowserLog).Trim());
+            Assert.False(Env.Field<ToolStrip>(main, "toolStrip1").Enabled);
+            Assert.Equal("", Cell(Env.Row(main, "alice@mail.test"), 1));
+        }
+    }
+}
