@@ -341,7 +341,6 @@ namespace EmailNotify
 
                     string ss = DateTime.Now.ToString() + "".PadRight(5) + gServerFilesNotFound.ToString().Replace(Environment.NewLine, Environment.NewLine + "".PadRight(DateTime.Now.ToString().Length + 5)) + Environment.NewLine;
                     txtLog.Text = ss + txtLog.Text;
-                    AppFile.InsertAtHead(NoticeFilePath, ss);
 
                     ShowNotice(gServerFilesNotFound, 0);
                 }
@@ -679,7 +678,6 @@ namespace EmailNotify
                     {
                         ss = DateTime.Now.ToString() + "".PadRight(5) + sbNotice.ToString().Replace(Environment.NewLine, Environment.NewLine + "".PadRight(DateTime.Now.ToString().Length + 5)) + Environment.NewLine;
                         txtLog.Text = ss + txtLog.Text;
-                        AppFile.InsertAtHead(NoticeFilePath, ss);
                         //显示窗口
                         DelegeteUpdate syncShowNotice = new DelegeteUpdate(ShowNotice);
                         this.BeginInvoke(syncShowNotice, new object[] { sbNotice.ToString(), autoclosetime });
@@ -1735,7 +1733,6 @@ namespace EmailNotify
                 {
                     string ss = DateTime.Now.ToString() + "".PadRight(5) + output.Replace(Environment.NewLine, Environment.NewLine + "".PadRight(DateTime.Now.ToString().Length + 5)) + Environment.NewLine;
                     txtLog.Text = ss + txtLog.Text;
-                    AppFile.InsertAtHead(NoticeFilePath, ss);
 
                     CheckingStock = true;
                     ShowNoticeBlock(output, 0);
@@ -1762,7 +1759,6 @@ namespace EmailNotify
 
                 string ss = DateTime.Now.ToString() + "".PadRight(5) + codes.Replace(";", ",").Replace(Environment.NewLine, Environment.NewLine + "".PadRight(DateTime.Now.ToString().Length + 5)) + Environment.NewLine;
                 txtLog.Text = ss + txtLog.Text;
-                AppFile.InsertAtHead(NoticeFilePath, ss);
 
                 CheckingStock = true;
                 ShowNoticeBlock(codes.Replace(";", Environment.NewLine), 0);
@@ -1834,7 +1830,6 @@ namespace EmailNotify
                 {
                     string ss = DateTime.Now.ToString() + "".PadRight(5) + output.Replace(Environment.NewLine, Environment.NewLine + "".PadRight(DateTime.Now.ToString().Length + 5)) + Environment.NewLine;
                     txtLog.Text = ss + txtLog.Text;
-                    AppFile.InsertAtHead(NoticeFilePath, ss);
 
                     CheckingFutures = true;
                     ShowNoticeBlock(output, 0);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
@@ -70,7 +71,7 @@ namespace EmailNotify.Tests
             string bob = string.Format(AppLang.GetLangText(0), "bob@mail.test", "1");
             Assert.Equal(alice + Environment.NewLine + bob + Environment.NewLine, Env.Field<Label>(notice, "lblMsg").Text);
             Assert.Contains(alice, Env.Field<TextBox>(main, "txtLog").Text);
-            Assert.Contains(bob, Env.Read("email.log"));
+            Assert.Single(Regex.Matches(Env.Read("email.log"), Regex.Escape(bob)));
 
             main.Visible = false;
             Env.Click(Env.Field<Label>(notice, "lblMsg"));
