@@ -12,6 +12,7 @@ namespace EmailNotify
                 {
                     System.Media.SoundPlayer p = new System.Media.SoundPlayer();
                     p.SoundLocation = filepath;
+                    p.Load();
                     p.Play();
                 }
             }

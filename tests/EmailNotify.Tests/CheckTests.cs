@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -43,8 +44,9 @@ namespace EmailNotify.Tests
         [Fact]
         public void NewMailInTwoAccountsPopsUpOneNoticeAndIsLogged()
         {
-            string wav = Path.Combine(Env.Dir, "ding.wav");
-            File.WriteAllBytes(wav, Convert.FromBase64String("UklGRiwAAABXQVZFZm10IBAAAAABAAEAQB8AAEAfAAABAAgAZGF0YQgAAACAgICAgICAgA=="));
+            // the sound the build ships as data/notify.wav
+            string wav = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "notify.wav");
+            Assert.True(File.Exists(wav));
             Env.Deliver("alice", "bob@example.org", "old");
             Env.Deliver("bob", "bob@example.org", "old");
             Env.AddAccount(main, "alice@mail.test", "secret", 1, true, wav);
@@ -76,6 +78,23 @@ namespace EmailNotify.Tests
             main.Visible = false;
             Env.Click(Env.Field<Label>(notice, "lblMsg"));
             Assert.True(main.Visible);
+        }
+
+        [Fact]
+        public void ASoundFileThatIsGoneDoesNotEndTheProgram()
+        {
+            // Mono's test host outlives an error on a pool thread, a program of its own does not:
+            // AppPlay runs in a mono process of its own, the csharp shell's
+            string script = Path.Combine(Env.Dir, "play.csx");
+            File.WriteAllText(script, "System.Reflection.Assembly.LoadFrom(\"EmailNotify.exe\").GetType(\"EmailNotify.AppPlay\")"
+                + ".GetMethod(\"PlayWav\").Invoke(null, new object[] { \"" + Path.Combine(Env.Dir, "gone.wav") + "\" });"
+                + "System.Threading.Thread.Sleep(2000);");
+            var start = new ProcessStartInfo("csharp", script) { UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory };
+            using (Process child = Process.Start(start))
+            {
+                child.WaitForExit();
+                Assert.Equal(0, child.ExitCode);
+            }
         }
 
         [Fact]
