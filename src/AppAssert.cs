@@ -493,7 +493,7 @@ namespace EmailNotify
 				return "";
 			}
 
-			string strRegex = @"(" + no + @"@[^\|]*\|?)";
+			string strRegex = @"(?<=^|\|)(" + System.Text.RegularExpressions.Regex.Escape(no) + @"@[^\|]*\|?)";
 			System.Text.RegularExpressions.Regex rg = new System.Text.RegularExpressions.Regex(strRegex);
 			System.Text.RegularExpressions.Match mc = rg.Match(valueString);
 			if (mc.Value.Length > no.Length + 1)
@@ -532,7 +532,7 @@ namespace EmailNotify
 			try
 			{
 				object[] objs = System.Reflection.Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(System.Diagnostics.DebuggableAttribute),false);
-				bool isDebug = (objs.Length > 0);
+				bool isDebug = (objs.Length > 0) && ((System.Diagnostics.DebuggableAttribute)objs[0]).IsJITOptimizerDisabled;
 				build = (isDebug) ? "Debug" : "Release";
 			}
 			catch

@@ -186,7 +186,7 @@ namespace EmailNotify
                     return "";
 
                 // Get bytes from a string
-                byte[] bytData = System.Text.Encoding.ASCII.GetBytes(sPlainText);
+                byte[] bytData = System.Text.Encoding.UTF8.GetBytes(sPlainText);
 
                 System.IO.MemoryStream msEncryptedData = new System.IO.MemoryStream(sPlainText.Length);
 
@@ -240,7 +240,7 @@ namespace EmailNotify
 
                 csDecrypt.Close();
 
-                return System.Text.Encoding.ASCII.GetString(msEncryptedData.ToArray());
+                return System.Text.Encoding.UTF8.GetString(msEncryptedData.ToArray());
             }
             #endregion
 

@@ -204,7 +204,7 @@ namespace EmailNotify
             }
             catch
             {
-
+                return false;
             }
             finally
             {
@@ -232,7 +232,8 @@ namespace EmailNotify
                 text += Environment.NewLine;
                 text += fileText;
 
-                WriteLine(filePath, text, true);
+                if (!WriteLine(filePath, text, true))
+                    return false;
             }
             catch (Exception)
             {
@@ -325,8 +326,8 @@ namespace EmailNotify
                         throw new Exception("folder already exists!");
                     }
                 }
+                System.IO.Directory.Move(sourcePath, destPath);
             }
-            System.IO.Directory.Move(sourcePath, destPath);
         }
         public static void CopyFolder(string sourcePath, string destPath)
         {

@@ -25,8 +25,6 @@ namespace EmailNotify
 			{
                 langID=0;
 			}
-            langID = 0;
-            langID = 1;
             return langID;
 		}
 

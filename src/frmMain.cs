@@ -363,7 +363,7 @@ namespace EmailNotify
                 return;
 
             //如果正在进行检测
-            if (IsChecking)
+            if (IsChecking || (trdChecker != null && trdChecker.IsAlive))
                 return;
 
             //开启多线程
@@ -465,6 +465,7 @@ namespace EmailNotify
                     Application.DoEvents();
                     try
                     {
+                        password = "";
                         if (AppConfig.LPVM(AppXML.DocRead(LastUid, "mem"), AppXML.DocRead(LastUid, Program.pwdkeyname)))
                         {
                             password = AppEncrypt.Base64.Decrypt(AppXML.DocRead(LastUid, Program.pwdkeyname));
@@ -507,7 +508,7 @@ namespace EmailNotify
                             foreach (EmailUid uid in li_uid)
                             {
                                 uids += uid.Uid.ToString() + "#";
-                                if (!bta_ID.Contains(uid.Uid.ToString()))
+                                if (!bta_ID.Contains("#" + uid.Uid.ToString() + "#"))
                                 {
                                     newmailCount++;
                                     if (soundFile == "" && AppXML.DocRead(LastUid, "playsound") == "1")
@@ -556,7 +557,7 @@ namespace EmailNotify
 
                                         newUid += einfo.Sender.Replace("@", "").Replace(".", "").Replace("-", "").Replace("_", "");
                                         uids += newUid + "#";
-                                        if (!bta_ID.Contains(newUid))
+                                        if (!bta_ID.Contains("#" + newUid + "#"))
                                         {
                                             newmailCount++;
                                             if (soundFile == "" && AppXML.DocRead(LastUid, "playsound") == "1")
@@ -677,7 +678,7 @@ namespace EmailNotify
                     if (!string.IsNullOrEmpty(sbNotice.ToString()))
                     {
                         ss = DateTime.Now.ToString() + "".PadRight(5) + sbNotice.ToString().Replace(Environment.NewLine, Environment.NewLine + "".PadRight(DateTime.Now.ToString().Length + 5)) + Environment.NewLine;
-                        txtLog.Text = ss + txtLog.Text;
+                        this.BeginInvoke(new MethodInvoker(delegate { txtLog.Text = ss + txtLog.Text; }));
                         //显示窗口
                         DelegeteUpdate syncShowNotice = new DelegeteUpdate(ShowNotice);
                         this.BeginInvoke(syncShowNotice, new object[] { sbNotice.ToString(), autoclosetime });
@@ -826,7 +827,7 @@ namespace EmailNotify
                 {
                     if (sb.ToString().IndexOf("#") > 0)
                     {
-                        txtLog.Text = sb.ToString() + Environment.NewLine + txtLog.Text;
+                        this.BeginInvoke(new MethodInvoker(delegate { txtLog.Text = sb.ToString() + Environment.NewLine + txtLog.Text; }));
                         MessageBox.Show(sb.ToString());
 
                         output = AppFile.ReadFile(WebsiteNotifyLogPath);
@@ -896,7 +897,7 @@ namespace EmailNotify
                 {
                     if (sb.ToString().IndexOf("#") > 0)
                     {
-                        txtLog.Text = sb.ToString() + Environment.NewLine + txtLog.Text;
+                        this.BeginInvoke(new MethodInvoker(delegate { txtLog.Text = sb.ToString() + Environment.NewLine + txtLog.Text; }));
                         MessageBox.Show(sb.ToString());
                     }
                 }
@@ -1334,6 +1335,7 @@ namespace EmailNotify
             if (trdChecker != null)
             {
                 trdChecker.Abort();
+                IsChecking = false;
             }
             for (int i = 0; i < lvEmail.Items.Count; i++)
             {

@@ -1,8 +1,11 @@
 using System;
-using System.Diagnostics;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -20,7 +23,12 @@ namespace EmailNotify.Tests
 
         public void Dispose()
         {
-            Env.Field<ToolStripButton>(main, "btnToolStop").PerformClick();
+            // a check that Stop cuts short shows its message box; the checker ends before the next test
+            Env.Run(() =>
+            {
+                Env.Field<ToolStripButton>(main, "btnToolStop").PerformClick();
+                Env.Pump(() => Env.Field<Thread>(main, "trdChecker") == null || !Env.Field<Thread>(main, "trdChecker").IsAlive);
+            });
             Env.Close(main);
         }
 
@@ -85,16 +93,9 @@ namespace EmailNotify.Tests
         {
             // Mono's test host outlives an error on a pool thread, a program of its own does not:
             // AppPlay runs in a mono process of its own, the csharp shell's
-            string script = Path.Combine(Env.Dir, "play.csx");
-            File.WriteAllText(script, "System.Reflection.Assembly.LoadFrom(\"EmailNotify.exe\").GetType(\"EmailNotify.AppPlay\")"
-                + ".GetMethod(\"PlayWav\").Invoke(null, new object[] { \"" + Path.Combine(Env.Dir, "gone.wav") + "\" });"
-                + "System.Threading.Thread.Sleep(2000);");
-            var start = new ProcessStartInfo("csharp", script) { UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory };
-            using (Process child = Process.Start(start))
-            {
-                child.WaitForExit();
-                Assert.Equal(0, child.ExitCode);
-            }
+            var child = Env.CSharp("asm.GetType(\"EmailNotify.AppPlay\").GetMethod(\"PlayWav\").Invoke(null, new object[] { \""
+                + Path.Combine(Env.Dir, "gone.wav") + "\" });System.Threading.Thread.Sleep(2000);");
+            Assert.Equal(0, child.Item1);
         }
 
         [Fact]
@@ -106,6 +107,54 @@ namespace EmailNotify.Tests
             Assert.Equal("(-ERR [AUTH] Authentication failed.)", Cell(Env.Row(main, "alice@mail.test"), 6));
             Assert.True(Env.Pump(() => Application.OpenForms.OfType<frmNotifiation>().Any()));
             Assert.Contains("alice@mail.test " + AppLang.GetLangText(75), Env.Field<Label>(Application.OpenForms.OfType<frmNotifiation>().Single(), "lblMsg").Text);
+        }
+
+        [Fact]
+        public void AnAccountWhosePasswordIsNotRememberedIsNotSentThePasswordBeforeIt()
+        {
+            Env.AddAccount(main, "alice@mail.test", "secret", 1);
+            Env.AddAccount(main, "bob@mail.test", "secret", 1);
+            // the list is sorted: alice is checked first; bob's mem no longer holds the login password
+            AppXML.DocWrite(AppEncrypt.Base64.Encrypt("bob@mail.test"), "mem", AppEncrypt.Base64.Encrypt("other#secret#1"));
+            Start();
+            Assert.True(Env.Pump(() => Checked("alice@mail.test") && Cell(Env.Row(main, "bob@mail.test"), 6).StartsWith("(")));
+            Assert.StartsWith("(-ERR", Cell(Env.Row(main, "bob@mail.test"), 6));
+        }
+
+        [Fact]
+        public void StopDuringACheckThenStartChecksAgain()
+        {
+            var server = new TcpListener(IPAddress.Loopback, 11111);
+            var held = new List<TcpClient>();
+            Func<int, bool> connected = count =>
+            {
+                if (server.Pending())
+                    held.Add(server.AcceptTcpClient());
+                return held.Count == count;
+            };
+            server.Start();
+            try
+            {
+                // a server that takes the connection and never greets: the check stays in progress
+                Env.AddAccount(main, "carol@hang.test", "secret", 1);
+                AppCfgPop.SetConfig("hang.test", "port", "11111");
+                Start();
+                Assert.True(Env.Pump(() => connected(1)));
+                Env.Run(() =>
+                {
+                    Env.Field<ToolStripButton>(main, "btnToolStop").PerformClick();
+                    // the server leaves: the stopped check's QUIT gets its answer
+                    held[0].Close();
+                    Env.Pump(() => !Env.Field<Thread>(main, "trdChecker").IsAlive);
+                    Env.Field<ToolStripButton>(main, "btnToolStart").PerformClick();
+                    Assert.True(Env.Pump(() => connected(2)));
+                });
+            }
+            finally
+            {
+                held.ForEach(client => client.Close());
+                server.Stop();
+            }
         }
 
         [Fact]

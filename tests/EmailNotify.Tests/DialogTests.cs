@@ -156,6 +156,21 @@ namespace EmailNotify.Tests
         }
 
         [Fact]
+        public void AFileThatCannotBeWrittenIsReportedSo()
+        {
+            string path = Path.Combine(Env.Dir, "none", "email.log");
+            Assert.False(AppFile.WriteLine(path, "notice", true));
+            Assert.False(AppFile.InsertAtHead(path, "notice"));
+        }
+
+        [Fact]
+        public void AValueIsFoundByItsWholeKey()
+        {
+            Assert.Equal("2", AppAssert.GetValueByNO("ab@1|b@2", "b"));
+            Assert.Equal("3", AppAssert.GetValueByNO("a@1|x(@3", "x("));
+        }
+
+        [Fact]
         public void XmlSettingsAreReadWrittenAndRemovedByKey()
         {
             string path = Path.Combine(Env.Dir, "xml.cfg");

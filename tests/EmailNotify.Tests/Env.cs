@@ -29,6 +29,9 @@ namespace EmailNotify.Tests
                 Directory.Delete(Dir, true);
             Directory.CreateDirectory(Dir);
             Program.command = "|path=" + Dir + "|";
+            // the texts follow the system language (AppLang): the tests read the Chinese ones
+            System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = new System.Globalization.CultureInfo("zh-CN");
+            Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture;
             RememberLogin(LoginPassword);
         }
 
@@ -63,6 +66,25 @@ namespace EmailNotify.Tests
         public static int MailCount(string user)
         {
             return Directory.GetFiles(Path.Combine(MailDir, user, "new")).Length + Directory.GetFiles(Path.Combine(MailDir, user, "cur")).Length;
+        }
+
+        /// <summary>
+        /// Runs C# lines in a mono process of their own (the csharp shell), beside EmailNotify.exe,
+        /// with LANG set to lang when given; returns the exit code and what it printed.
+        /// </summary>
+        public static Tuple<int, string> CSharp(string code, string lang = null)
+        {
+            string script = Path.Combine(Dir, "child.csx");
+            File.WriteAllText(script, "Console.OutputEncoding = System.Text.Encoding.UTF8;var asm = System.Reflection.Assembly.LoadFrom(\"EmailNotify.exe\");" + code);
+            var start = new System.Diagnostics.ProcessStartInfo("csharp", script) { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory };
+            if (lang != null)
+                start.EnvironmentVariables["LANG"] = lang;
+            using (var child = System.Diagnostics.Process.Start(start))
+            {
+                string output = child.StandardOutput.ReadToEnd();
+                child.WaitForExit();
+                return Tuple.Create(child.ExitCode, output);
+            }
         }
 
         public static T Field<T>(object obj, string name)

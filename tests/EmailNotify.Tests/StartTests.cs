@@ -58,6 +58,16 @@ namespace EmailNotify.Tests
         }
 
         [Fact]
+        public void TextsFollowTheSystemLanguageUnlessEnIsGiven()
+        {
+            string start = "Console.Write(asm.GetType(\"EmailNotify.AppLang\").GetMethod(\"GetLangText\").Invoke(null, new object[] { 31 }));";
+            string en = "asm.GetType(\"EmailNotify.Program\").GetField(\"command\").SetValue(null, \"|en|\");";
+            Assert.Equal("开始", Env.CSharp(start, "zh_CN.UTF-8").Item2);
+            Assert.Equal("Start", Env.CSharp(start, "C").Item2);
+            Assert.Equal("Start", Env.CSharp(en + start, "zh_CN.UTF-8").Item2);
+        }
+
+        [Fact]
         public void WithoutPathTheFilesLiveBesideTheExecutable()
         {
             string command = Program.command;
