@@ -27,9 +27,14 @@ namespace EmailNotify.Tests
             Env.Run(() =>
             {
                 Env.Field<ToolStripButton>(main, "btnToolStop").PerformClick();
-                Env.Pump(() => Env.Field<Thread>(main, "trdChecker") == null || !Env.Field<Thread>(main, "trdChecker").IsAlive);
+                Env.Pump(CheckerEnded);
             });
             Env.Close(main);
+        }
+
+        bool CheckerEnded()
+        {
+            return Env.Field<Thread>(main, "trdChecker")?.IsAlive != true;
         }
 
         static string Cell(ListViewItem row, int column)
@@ -119,6 +124,8 @@ namespace EmailNotify.Tests
             Start();
             Assert.True(Env.Pump(() => Checked("alice@mail.test") && Cell(Env.Row(main, "bob@mail.test"), 6).StartsWith("(")));
             Assert.StartsWith("(-ERR", Cell(Env.Row(main, "bob@mail.test"), 6));
+            // its notice opens in this test, not in the next one
+            Assert.True(Env.Pump(() => Application.OpenForms.OfType<frmNotifiation>().Any()));
         }
 
         [Fact]
@@ -145,7 +152,7 @@ namespace EmailNotify.Tests
                     Env.Field<ToolStripButton>(main, "btnToolStop").PerformClick();
                     // the server leaves: the stopped check's QUIT gets its answer
                     held[0].Close();
-                    Env.Pump(() => !Env.Field<Thread>(main, "trdChecker").IsAlive);
+                    Env.Pump(CheckerEnded);
                     Env.Field<ToolStripButton>(main, "btnToolStart").PerformClick();
                     Assert.True(Env.Pump(() => connected(2)));
                 });
