@@ -410,7 +410,7 @@ namespace EmailNotify
             {
                 //邮件服务器地址
                 string host = "";
-                string LastUid = "";
+                string key = "";
                 //帐号登录密码（解密后的）
                 string password = "";
 
@@ -422,7 +422,7 @@ namespace EmailNotify
 
                 string uids = "";
                 string mailbox = "";
-                string bta_ID = "";
+                string oldUids = "";
 
                 int newmailCount = 0;
 
@@ -459,21 +459,21 @@ namespace EmailNotify
                     
                     tslState.Text = "";
                     item.SubItems[3].Text = item.SubItems[2].Text;
-                    LastUid = AppEncrypt.Base64.Encrypt(mailbox);
+                    key = AppEncrypt.Base64.Encrypt(mailbox);
                     tslProcess.Text = string.Format(AppLang.GetLangText(78), mailbox);
                     item.SubItems[6].Text = AppLang.GetLangText(79);
                     Application.DoEvents();
                     try
                     {
                         password = "";
-                        if (AppConfig.LPVM(AppXML.DocRead(LastUid, "mem"), AppXML.DocRead(LastUid, Program.pwdkeyname)))
+                        if (AppConfig.LPVM(AppXML.DocRead(key, "mem"), AppXML.DocRead(key, Program.pwdkeyname)))
                         {
-                            password = AppEncrypt.Base64.Decrypt(AppXML.DocRead(LastUid, Program.pwdkeyname));
+                            password = AppEncrypt.Base64.Decrypt(AppXML.DocRead(key, Program.pwdkeyname));
                         }
                         
 
                         host = AppCfgPop.GetConfig(mailbox, "host");
-                        bta_ID = "#" + AppXML.DocRead(LastUid, "uids");
+                        oldUids = "#" + AppXML.DocRead(key, "uids");
 
 
                         if (!string.IsNullOrEmpty(AppCfgPop.GetConfig(mailbox, "port")))
@@ -508,12 +508,12 @@ namespace EmailNotify
                             foreach (EmailUid uid in li_uid)
                             {
                                 uids += uid.Uid.ToString() + "#";
-                                if (!bta_ID.Contains("#" + uid.Uid.ToString() + "#"))
+                                if (!oldUids.Contains("#" + uid.Uid.ToString() + "#"))
                                 {
                                     newmailCount++;
-                                    if (soundFile == "" && AppXML.DocRead(LastUid, "playsound") == "1")
+                                    if (soundFile == "" && AppXML.DocRead(key, "playsound") == "1")
                                     {
-                                        soundFile = AppXML.DocRead(LastUid, "soundfile");
+                                        soundFile = AppXML.DocRead(key, "soundfile");
                                     }
                                 }
                             }
@@ -527,7 +527,7 @@ namespace EmailNotify
                                 string header = "";
                                 string newUid = "";
                                 string hostname;
-                                int spox;
+                                int pos;
                                 for (int i = 1; i <= mailCount; i++)
                                 {
                                     //获取邮件标头
@@ -542,27 +542,27 @@ namespace EmailNotify
                                         //对于包含二级域名的address进行分隔处理
 
                                         hostname = einfo.Sender;
-                                        spox = hostname.IndexOf("@");
+                                        pos = hostname.IndexOf("@");
 
-                                        if (spox > -1)
+                                        if (pos > -1)
                                         {
 
-                                            spox = hostname.IndexOf(".", spox + 1);
+                                            pos = hostname.IndexOf(".", pos + 1);
 
-                                            if (spox > -1)
+                                            if (pos > -1)
                                             {
-                                                einfo.Sender = hostname.Substring(0, spox);
+                                                einfo.Sender = hostname.Substring(0, pos);
                                             }
                                         }
 
                                         newUid += einfo.Sender.Replace("@", "").Replace(".", "").Replace("-", "").Replace("_", "");
                                         uids += newUid + "#";
-                                        if (!bta_ID.Contains("#" + newUid + "#"))
+                                        if (!oldUids.Contains("#" + newUid + "#"))
                                         {
                                             newmailCount++;
-                                            if (soundFile == "" && AppXML.DocRead(LastUid, "playsound") == "1")
+                                            if (soundFile == "" && AppXML.DocRead(key, "playsound") == "1")
                                             {
-                                                soundFile = AppXML.DocRead(LastUid, "soundfile");
+                                                soundFile = AppXML.DocRead(key, "soundfile");
                                             }
 
                                         }
@@ -594,9 +594,9 @@ namespace EmailNotify
                         //将邮件数和检验时间保存到账户配置文件中
                         if (mailCount > 0)
                         {
-                            AppXML.DocWrite(LastUid, "time", DateTime.Now.ToString());
-                            AppXML.DocWrite(LastUid, "number", mailCount.ToString());
-                            AppXML.DocWrite(LastUid, "uids", uids);
+                            AppXML.DocWrite(key, "time", DateTime.Now.ToString());
+                            AppXML.DocWrite(key, "number", mailCount.ToString());
+                            AppXML.DocWrite(key, "uids", uids);
                             item.SubItems[1].Text = mailCount.ToString();
                         }
                         item.SubItems[5].Text = DateTime.Now.ToString();
@@ -921,7 +921,7 @@ namespace EmailNotify
             StringBuilder sbOK = new StringBuilder();
             StringBuilder sbNOK = new StringBuilder();
 
-            string sbOUT = "";
+            string output = "";
             sbOK.Append(DateTime.Now.ToString() + Environment.NewLine);
 
             int item;
@@ -929,22 +929,22 @@ namespace EmailNotify
             {
                 if (!string.IsNullOrEmpty(allsite[item]))
                 {
-                    sbOUT = CheckOnline(allsite[item]);
-                    if (string.IsNullOrEmpty(sbOUT))
+                    output = CheckOnline(allsite[item]);
+                    if (string.IsNullOrEmpty(output))
                     {
                         sbOK.Append(allsite[item] + " OK" + Environment.NewLine);
                     }
                     else
                     {
-                        sbNOK.Append(sbOUT + Environment.NewLine);
+                        sbNOK.Append(output + Environment.NewLine);
                     }
                 }
             }
 
-            sbOUT = AppFile.ReadFile(WebsiteNotifyLogPath);
-            sbOUT = sbOK.ToString() + Environment.NewLine + sbOUT;
+            output = AppFile.ReadFile(WebsiteNotifyLogPath);
+            output = sbOK.ToString() + Environment.NewLine + output;
 
-            AppFile.WriteLine(WebsiteNotifyLogPath, sbOUT.ToString(), true);
+            AppFile.WriteLine(WebsiteNotifyLogPath, output.ToString(), true);
             return sbNOK.ToString();
         }
         private string CheckOnline(string url)
