@@ -106,12 +106,15 @@ namespace EmailNotify
 			AppXML.DocWrite(cfgPath,key,name,value);
 		}
 
-		public static bool LPVM(string mem,string nopd)
+		/// <summary>
+		/// 账号的 mem 是否含有当前登录密码及该账号的密码
+		/// </summary>
+		public static bool MemHoldsLoginPassword(string mem,string pwd)
 		{
 			string symbol = "#" + AppEncrypt.Base64.Decrypt(AppEncrypt.Base64.Decrypt(AppConfig.GetConfig(Program.lpname,"value"))) + "#";
 			mem = "#" + AppEncrypt.Base64.Decrypt(mem) + "#";
-			nopd = "#" + AppEncrypt.Base64.Decrypt(nopd) + "#"; 
-            if (mem.IndexOf(symbol) > -1 && mem.IndexOf(nopd) > -1)
+			pwd = "#" + AppEncrypt.Base64.Decrypt(pwd) + "#";
+            if (mem.IndexOf(symbol) > -1 && mem.IndexOf(pwd) > -1)
             {
                 return true;
             }

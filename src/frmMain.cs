@@ -466,7 +466,7 @@ namespace EmailNotify
                     try
                     {
                         password = "";
-                        if (AppConfig.LPVM(AppXML.DocRead(key, "mem"), AppXML.DocRead(key, Program.pwdkeyname)))
+                        if (AppConfig.MemHoldsLoginPassword(AppXML.DocRead(key, "mem"), AppXML.DocRead(key, Program.pwdkeyname)))
                         {
                             password = AppEncrypt.Base64.Decrypt(AppXML.DocRead(key, Program.pwdkeyname));
                         }

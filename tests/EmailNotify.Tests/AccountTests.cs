@@ -40,7 +40,7 @@ namespace EmailNotify.Tests
             {
                 Assert.Equal(Cells(row), Cells(Env.Row(restarted, "alice@mail.test")));
                 // the check reads the password only when mem holds the login password and it
-                Assert.True(AppConfig.LPVM(AppXML.DocRead(Key("alice@mail.test"), "mem"), AppXML.DocRead(Key("alice@mail.test"), Program.pwdkeyname)));
+                Assert.True(AppConfig.MemHoldsLoginPassword(AppXML.DocRead(Key("alice@mail.test"), "mem"), AppXML.DocRead(Key("alice@mail.test"), Program.pwdkeyname)));
                 Assert.Equal("secret", AppEncrypt.Base64.Decrypt(AppXML.DocRead(Key("alice@mail.test"), Program.pwdkeyname)));
             }
             finally
@@ -156,7 +156,7 @@ namespace EmailNotify.Tests
                     Env.Field<Button>(form, "btnOK").PerformClick();
                 });
                 Assert.Equal("login2", AppEncrypt.Base64.Decrypt(AppEncrypt.Base64.Decrypt(AppConfig.GetConfig(Program.lpname, "value"))));
-                Assert.True(AppConfig.LPVM(AppXML.DocRead(Key("alice@mail.test"), "mem"), AppXML.DocRead(Key("alice@mail.test"), Program.pwdkeyname)));
+                Assert.True(AppConfig.MemHoldsLoginPassword(AppXML.DocRead(Key("alice@mail.test"), "mem"), AppXML.DocRead(Key("alice@mail.test"), Program.pwdkeyname)));
             }
             finally
             {
