@@ -37,8 +37,8 @@ public class frmAbout : Form
 
     private void btnRegister_Click(object sender, EventArgs e)
     {
-        frmRegister frmRegister = new frmRegister();
-        frmRegister.ShowDialog();
+        frmRegister frm = new frmRegister();
+        frm.ShowDialog();
     }
 
     private void btnExit_Click(object sender, EventArgs e)

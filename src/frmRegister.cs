@@ -68,8 +68,7 @@ namespace EmailNotify
             snCode = wrapped;
             // The box ends up holding a separator line, the wrapped code, and a closing separator.
             this.txtMacCode.Text = separator + System.Environment.NewLine;
-            System.Windows.Forms.TextBox codeBox = this.txtMacCode;
-            codeBox.Text += snCode + System.Environment.NewLine;
+            this.txtMacCode.Text += snCode + System.Environment.NewLine;
             this.txtMacCode.Text += separator;
         }
 
@@ -90,7 +89,7 @@ namespace EmailNotify
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(frmRegister));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmRegister));
             this.btnCopy = new System.Windows.Forms.Button();
             this.btnExit = new System.Windows.Forms.Button();
             this.txtMacCode = new System.Windows.Forms.TextBox();
@@ -140,7 +139,7 @@ namespace EmailNotify
             base.Controls.Add(this.txtMacCode);
             base.Controls.Add(this.btnExit);
             base.Controls.Add(this.btnCopy);
-            base.Icon = (System.Drawing.Icon)componentResourceManager.GetObject("$this.Icon");
+            base.Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
             base.MaximizeBox = false;
             base.Name = "frmRegister";
             base.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
