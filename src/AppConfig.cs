@@ -33,7 +33,7 @@ namespace EmailNotify
         {
             get
             {
-                return System.Windows.Forms.Application.ProductVersion.ToString();
+                return System.Windows.Forms.Application.ProductVersion;
             }
         }
 		public static void SetInitValue()

@@ -87,19 +87,19 @@ namespace EmailNotify
 					lngDateDiff = (long)ts.TotalHours;
 					break;
 				case DateInterval.Day:
-					lngDateDiff = (long)ts.Days;
+					lngDateDiff = ts.Days;
 					break;
 				case DateInterval.Week:
-					lngDateDiff = (long)(ts.Days / 7);
+					lngDateDiff = ts.Days / 7;
 					break;
 				case DateInterval.Month:
-					lngDateDiff = (long)(ts.Days / 30);
+					lngDateDiff = ts.Days / 30;
 					break;
 				case DateInterval.Quarter:
-					lngDateDiff = (long)((ts.Days / 30) / 3);
+					lngDateDiff = (ts.Days / 30) / 3;
 					break;
 				case DateInterval.Year:
-					lngDateDiff = (long)(ts.Days / 365);
+					lngDateDiff = ts.Days / 365;
 					break;
 			}
 			return (int)lngDateDiff;

@@ -358,7 +358,7 @@ namespace EmailNotify
                 string[] pieces = path.Split(@"\".ToCharArray());
                 for (int i = 0; i < pieces.Length; i++)
                 {
-                    destFileName = pieces[i].ToString().Trim();
+                    destFileName = pieces[i].Trim();
                     if (destFileName.Length > 0)
                     {
                         destFileName = AppEncrypt.Base64.Encrypt(destFileName);
@@ -389,7 +389,7 @@ namespace EmailNotify
                 string[] pieces = path.Split(@"\".ToCharArray());
                 for (int i = 0; i < pieces.Length; i++)
                 {
-                    destFileName = pieces[i].ToString().Trim();
+                    destFileName = pieces[i].Trim();
                     if (destFileName.Length > 0)
                     {
                         destFileName = AppEncrypt.Base64.Decrypt(destFileName);

@@ -272,9 +272,9 @@ namespace EmailNotify
             {
                 return true;
             }
-            while (!System.IO.Directory.Exists(System.IO.Directory.GetParent(folderPath).FullName.ToString()))
+            while (!System.IO.Directory.Exists(System.IO.Directory.GetParent(folderPath).FullName))
             {
-                CreateFolder(System.IO.Directory.GetParent(folderPath).FullName.ToString());
+                CreateFolder(System.IO.Directory.GetParent(folderPath).FullName);
             }
             System.IO.Directory.CreateDirectory(folderPath);
             return true;

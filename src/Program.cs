@@ -19,7 +19,7 @@ namespace EmailNotify
             if (args.Length > 0)
             {
                 // Only the first argument is kept, lowercased and wrapped in '|' on both sides.
-                command = "|" + args[0].ToString().ToLower() + "|";
+                command = "|" + args[0].ToLower() + "|";
             }
             bool createNew;
             // The mutex is named after the product, so createNew is false when another running

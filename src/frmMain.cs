@@ -339,7 +339,7 @@ namespace EmailNotify
                 {
                     gServerFilesNotFound = "NotFound:" + Environment.NewLine + gServerFilesNotFound;
 
-                    string ss = DateTime.Now.ToString() + "".PadRight(5) + gServerFilesNotFound.ToString().Replace(Environment.NewLine, Environment.NewLine + "".PadRight(DateTime.Now.ToString().Length + 5)) + Environment.NewLine;
+                    string ss = DateTime.Now.ToString() + "".PadRight(5) + gServerFilesNotFound.Replace(Environment.NewLine, Environment.NewLine + "".PadRight(DateTime.Now.ToString().Length + 5)) + Environment.NewLine;
                     txtLog.Text = ss + txtLog.Text;
 
                     ShowNotice(gServerFilesNotFound, 0);
@@ -507,8 +507,8 @@ namespace EmailNotify
                             mailCount = li_uid.Count;
                             foreach (EmailUid uid in li_uid)
                             {
-                                uids += uid.Uid.ToString() + "#";
-                                if (!oldUids.Contains("#" + uid.Uid.ToString() + "#"))
+                                uids += uid.Uid + "#";
+                                if (!oldUids.Contains("#" + uid.Uid + "#"))
                                 {
                                     newmailCount++;
                                     if (soundFile == "" && AppXML.DocRead(key, "playsound") == "1")
@@ -944,7 +944,7 @@ namespace EmailNotify
             output = AppFile.ReadFile(WebsiteNotifyLogPath);
             output = sbOK.ToString() + Environment.NewLine + output;
 
-            AppFile.WriteLine(WebsiteNotifyLogPath, output.ToString(), true);
+            AppFile.WriteLine(WebsiteNotifyLogPath, output, true);
             return sbNOK.ToString();
         }
         private string CheckOnline(string url)
@@ -1066,7 +1066,7 @@ namespace EmailNotify
 
                 if (intSecond >= 60)
                 {
-                    Min = Convert.ToInt32(intSecond / 60);
+                    Min = intSecond / 60;
                 }
                 Second = intSecond % 60;
                 secondtime = Min.ToString() + ":" + Second.ToString();
