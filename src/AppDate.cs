@@ -193,8 +193,7 @@ namespace EmailNotify
 		{
 			var weekIndex = 0;
 			DateTime d = new DateTime(year,month,day);
-			DayOfWeek dayOfWeek = d.DayOfWeek;
-			switch(dayOfWeek)
+			switch(d.DayOfWeek)
 			{
 				case DayOfWeek.Sunday:
 					weekIndex = 7;

@@ -526,8 +526,7 @@ namespace EmailNotify
         /// </summary>
         public static string GetCurrentExePath()
         {
-            string curExe = Application.ExecutablePath;
-            return curExe;
+            return Application.ExecutablePath;
         }
         /// <summary>
         /// 得到当前可执行文件根目录
@@ -563,8 +562,7 @@ namespace EmailNotify
                 return "";
             }
             System.Diagnostics.FileVersionInfo v = System.Diagnostics.FileVersionInfo.GetVersionInfo(FilePath);
-            string MVersion = string.Format("{0}.{1}.{2}.{3}", v.FileMajorPart, v.FileMinorPart, v.FileBuildPart, v.FilePrivatePart);
-            return MVersion;
+            return string.Format("{0}.{1}.{2}.{3}", v.FileMajorPart, v.FileMinorPart, v.FileBuildPart, v.FilePrivatePart);
 
         }
 
